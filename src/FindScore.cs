@@ -65,7 +65,7 @@ namespace Galritia
                                 foodNetwork[w].RemoveAt(foodNetwork[w].IndexOf(cur));
                                 foodNetwork[w].AddRange(foodNetwork[k]);
                                 foodNetwork.RemoveAt(k);
-                                var tr_3_2 = networkSP[k][3] as Point;
+                                var tr_3_2 = networkSP[w][3] as Point;
                                 networkSP[w] = new List<object>
                                 {(int)networkSP[w][0]+(int)networkSP[k][0]-cur.Score,
                                  (int)networkSP[w][1]+(int)networkSP[k][1],

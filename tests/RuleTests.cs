@@ -111,5 +111,16 @@ namespace Galritia.Tests
             // -1 times the 5's score falls below -3, so the 1 is chosen.
             Assert.Same(Program.bestFood2, Program.food);
         }
+
+        [Fact]
+        public void MergedGroupKeepsItsClosestMemberAndCountsTheSharedCellOnce()
+        {
+            // (4,15) joins the group of (3,11), then that of (3,19), which merges into the first.
+            Search((3, 13), (24, 24), Board((3, 11, 5), (3, 19, 5), (4, 15, 5)));
+            Assert.Single(Program.networkSP1);
+            Assert.Equal(15, (int)Program.networkSP1[0][0]);
+            Assert.Equal(3, (int)Program.networkSP1[0][2]);
+            Assert.Equal((3, 11), (Program.food.X, Program.food.Y));
+        }
     }
 }
