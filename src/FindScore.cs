@@ -46,8 +46,9 @@ namespace Galritia
                         var t_DistanceOptoCur = MathFunc.CalculateDistanceBy_A_star
                             (new Location() { X = Program.op.X, Y = Program.op.Y },
                             new Location() { X = cur.X, Y = cur.Y }, mgl, mgr, mgu, mgd);
-                        // Cells the opponent reaches sooner than me are not added to this group.
-                        if (cur.Distance > t_DistanceOptoCur) continue;
+                        // Cells the opponent reaches sooner than me are not added to this group; -1
+                        // means the opponent has no path inside the box.
+                        if (t_DistanceOptoCur != -1 && cur.Distance > t_DistanceOptoCur) continue;
 
                         foodNetwork[k].Add(cur);
                         // The list is rebuilt rather than edited; slot 3 still holds the old
@@ -72,6 +73,8 @@ namespace Galritia
                                  (int)networkSP[w][2]+(int)networkSP[k][2]-1,
                                  tr_3.Distance<tr_3_2.Distance?tr_3:tr_3_2};
                                 networkSP.RemoveAt(k);
+                                // The next group has moved down to index k.
+                                k--;
                             }
                         }
 

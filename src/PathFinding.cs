@@ -48,16 +48,16 @@ namespace Galritia
                  current = openList.FirstOrDefault(l => l.F == lowest);
               
                 // A -2 cell within one step, closer to me than to the opponent, while the opponent
-                // is within 5: the cell becomes -1 and a move is printed from inside this search.
+                // is within 5: the cell becomes -1 and the search starts again without it.
                 if(Program.map[current.X,current.Y] == -2 && MathFunc.CalculateDistance(Program.me.X,Program.me.Y,Program.op.X,Program.op.Y) < 6 
                     && MathFunc.CalculateDistance(Program.me.X, Program.me.Y,current.X,current.Y) 
                     < MathFunc.CalculateDistance(Program.op.X, Program.op.Y, current.X, current.Y) && 
                     MathFunc.CalculateDistance(Program.me.X, Program.me.Y, current.X, current.Y) < 2)
                 {
-                    // Setting -1 makes the cell unwalkable for the nested search that PrintPath
-                    // starts.
+                    // Setting -1 makes the cell unwalkable for the nested search, whose step is
+                    // returned.
                     Program.map[current.X, current.Y] = -1;
-                    PrintPath ();
+                    return A_Star_Direction();
                 }
 
                 closedList.Add(current);
@@ -71,10 +71,9 @@ namespace Galritia
                 }
 
                 var adjacentSquares = AbleDirections(current, Program.map);
-                // g is one counter for the whole search, not a per-path cost; leaving a -2 cell
-                // adds 6 instead of 1.
-                if(Program.map[current.X,current.Y] == -2) g += 6;
-                else g++;
+                // g is the cost of the path through current; leaving a -2 cell adds 6 instead of 1.
+                if(Program.map[current.X,current.Y] == -2) g = current.G + 6;
+                else g = current.G + 1;
 
                 foreach (var adjacentSquare in adjacentSquares)
                 {
@@ -216,8 +215,8 @@ namespace Galritia
                 }
 
                 var adjacentSquares = AbleDirections(current, Program.map, left, right, up, down);
-                if (Program.map[current.X, current.Y] == -2) g += 6;
-                else g++;
+                if (Program.map[current.X, current.Y] == -2) g = current.G + 6;
+                else g = current.G + 1;
 
                 foreach (var adjacentSquare in adjacentSquares)
                 {
@@ -256,8 +255,7 @@ namespace Galritia
             return count;
         }
         /// <summary>
-        /// Prints one direction line per call; a call from inside A_Star_Direction prints before
-        /// the outer call does.
+        /// Prints one direction line per call.
         /// </summary>
         public static void PrintPath()
         {

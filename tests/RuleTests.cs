@@ -94,6 +94,10 @@ namespace Galritia.Tests
             Search((13, 13), (3, 6), Board((3, 3, 5), (3, 5, 5)));
             Assert.Equal(new[] { 1, 1 }, GroupSizes(Program.networkSP1));
 
+            // A wall keeps the opponent from the later 5 inside its box, so it still joins.
+            Search((13, 13), (3, 7), Board((3, 3, 5), (3, 5, 5), (3, 6, -1)));
+            Assert.Equal(new[] { 2 }, GroupSizes(Program.networkSP1));
+
             // A 1 beside a 5 goes to the list of 1s.
             Search((13, 13), (24, 24), Board((3, 3, 5), (3, 4, 1)));
             Assert.Equal(new[] { 1 }, GroupSizes(Program.networkSP1));

@@ -16,12 +16,12 @@ namespace Galritia.Tests
         }
 
         [Fact]
-        public void MinusTwoCellBesideMeIsBlockedAndTheReplannedMovePrintsFirst()
+        public void MinusTwoCellBesideMeIsBlockedAndOnlyTheReplannedMoveIsPrinted()
         {
             // The -2 cell lies between me and the 5; the opponent is 5 away, 4 from the cell.
             var map = Board((13, 14, -2), (13, 15, 5));
             var (output, _) = Run(TurnFile((13, 13), (12, 17), map));
-            Assert.Equal("down\nright\n", output);
+            Assert.Equal("down\n", output);
         }
 
         [Fact]
