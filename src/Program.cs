@@ -31,7 +31,6 @@ namespace Galritia
 
         static void Main()
         {
-            var t0 = Environment.TickCount;
             try
             {
                 Data.ReadData();
@@ -39,12 +38,6 @@ namespace Galritia
                 PathFinding.PrintPath();
             }
             catch (Exception) { }
-            finally
-            {
-                // The elapsed time is measured but never used.
-                var t1 = Environment.TickCount;
-            }
-
         }
     }
 }
