@@ -33,19 +33,19 @@ namespace Galritia
                     {
                         // Path search is boxed to the rectangle spanning both cells, so only
                         // direct routes count.
-                        MathFunc.MakeGrid(out int mgl, out int mgr, out int mgu, out int mgd,
+                        MathFunc.MakeGrid(out int left, out int right, out int up, out int down,
                         new Point() { X = i, Y = j }, item);
                         var t_DistanceCurToTarget = MathFunc.CalculateDistanceBy_A_star
                         (new Location() { X = i, Y = j },
-                        new Location() { X = item.X, Y = item.Y }, mgl, mgr, mgu, mgd);
+                        new Location() { X = item.X, Y = item.Y }, left, right, up, down);
                         // No path inside the box: try the next member.
                         if (t_DistanceCurToTarget == -1) continue;
 
-                        MathFunc.MakeGrid(out mgl, out mgr, out mgu, out mgd,
+                        MathFunc.MakeGrid(out left, out right, out up, out down,
                             Program.op, cur);
                         var t_DistanceOptoCur = MathFunc.CalculateDistanceBy_A_star
                             (new Location() { X = Program.op.X, Y = Program.op.Y },
-                            new Location() { X = cur.X, Y = cur.Y }, mgl, mgr, mgu, mgd);
+                            new Location() { X = cur.X, Y = cur.Y }, left, right, up, down);
                         // Cells the opponent reaches sooner than me are not added to this group; -1
                         // means the opponent has no path inside the box.
                         if (t_DistanceOptoCur != -1 && cur.Distance > t_DistanceOptoCur) continue;
@@ -55,8 +55,8 @@ namespace Galritia
                         // closest member here.
                         networkSP[k] = new List<object>
                        {(int)networkSP[k][0]+cur.Score,(int)networkSP[k][1]+t_DistanceCurToTarget,(int)networkSP[k][2]+1,networkSP[k][3]};
-                        var tr_3 = networkSP[k][3] as Point;
-                        if (cur.Distance < tr_3.Distance) networkSP[k][3] = cur;
+                        var closest = networkSP[k][3] as Point;
+                        if (cur.Distance < closest.Distance) networkSP[k][3] = cur;
                         // If an earlier group already holds this cell, the two groups merge into
                         // it and cur's score and count, added twice, are taken back out.
                         for (int w = k - 1; w >= 0; w--)
@@ -66,12 +66,12 @@ namespace Galritia
                                 foodNetwork[w].RemoveAt(foodNetwork[w].IndexOf(cur));
                                 foodNetwork[w].AddRange(foodNetwork[k]);
                                 foodNetwork.RemoveAt(k);
-                                var tr_3_2 = networkSP[w][3] as Point;
+                                var earlierClosest = networkSP[w][3] as Point;
                                 networkSP[w] = new List<object>
                                 {(int)networkSP[w][0]+(int)networkSP[k][0]-cur.Score,
                                  (int)networkSP[w][1]+(int)networkSP[k][1],
                                  (int)networkSP[w][2]+(int)networkSP[k][2]-1,
-                                 tr_3.Distance<tr_3_2.Distance?tr_3:tr_3_2};
+                                 closest.Distance<earlierClosest.Distance?closest:earlierClosest};
                                 networkSP.RemoveAt(k);
                                 // The next group has moved down to index k.
                                 k--;
@@ -107,13 +107,13 @@ namespace Galritia
                 var t_count = (int)networkSP[k][2];
                 var t_closestFoodDis = (networkSP[k][3] as Point).Distance;
                 // t_count is at least 1 for every group, so the division cannot be by zero.
-                var t = t_Score + t_count * ((double)t_Score / t_count) - (t_closestFoodDis + t_Distance);
-                if (t > bestScore)
+                var groupValue = t_Score + t_count * ((double)t_Score / t_count) - (t_closestFoodDis + t_Distance);
+                if (groupValue > bestScore)
                 {
-                    bestScore = t;
+                    bestScore = groupValue;
                     bestFood = (networkSP[k][3] as Point);
                     // The chosen point carries its group's value in GroupAverage.
-                    bestFood.GroupAverage = t;
+                    bestFood.GroupAverage = groupValue;
                 }
             }
         }
