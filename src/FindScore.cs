@@ -112,8 +112,7 @@ namespace Galritia
                 {
                     bestScore = groupValue;
                     bestFood = (networkSP[k][3] as Point);
-                    // The chosen point carries its group's value in GroupAverage.
-                    bestFood.GroupAverage = groupValue;
+                    bestFood.GroupValue = groupValue;
                 }
             }
         }
@@ -137,7 +136,7 @@ namespace Galritia
             FindBestGroup(ref Program.bestFood1, Program.networkSP1);
             FindBestGroup(ref Program.bestFood2, Program.networkSP2);
             // Only the first group's value is multiplied by its cell's score before comparing.
-            Program.food = Program.bestFood1.GroupAverage * Program.bestFood1.Score >= Program.bestFood2.GroupAverage
+            Program.food = Program.bestFood1.GroupValue * Program.bestFood1.Score >= Program.bestFood2.GroupValue
                 ? Program.bestFood1 : Program.bestFood2;
         }
     }

@@ -9,6 +9,6 @@ namespace Galritia
         public int Y { get; set; }
         public int Distance { get; set; }
         public int Score { get; set; }
-        public double GroupAverage { get; set; }
+        public double GroupValue { get; set; }
     }
 }

@@ -110,8 +110,8 @@ namespace Galritia.Tests
             // 5 and 2: score 7, closest 11 nodes away, paths 1 + 3: 14 - 15 = -1.
             // A lone 1 four nodes away: 2 - 5 = -3.
             Search((13, 13), (24, 2), Board((13, 23, 5), (13, 25, 2), (13, 10, 1)));
-            Assert.Equal(-1, Program.bestFood1.GroupAverage);
-            Assert.Equal(-3, Program.bestFood2.GroupAverage);
+            Assert.Equal(-1, Program.bestFood1.GroupValue);
+            Assert.Equal(-3, Program.bestFood2.GroupValue);
             // -1 times the 5's score falls below -3, so the 1 is chosen.
             Assert.Same(Program.bestFood2, Program.food);
         }
